@@ -48,6 +48,7 @@ namespace UnityEngine
 		{
 			scene = index;
 			objects.Clear();
+			labels.Clear();
 			doomed.Clear();
 			routines.Clear();
 			started.Clear();
