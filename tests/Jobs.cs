@@ -161,7 +161,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void GhostHoldingTheSwitchHidesTheDoorAndDrainsFaster()
+	public void GhostHoldingTheSwitchHidesTheDoorAndDrainsFasterUntilReleasedOrLeft()
 	{
 		Started(1);
 		Walk("ghost", -8, 0);
@@ -170,22 +170,14 @@ public class Jobs
 		Assert.False(Find("door").activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("switch"));
 		Assert.Contains("95 / 100", Engine.labels);
-		Play("1");
-		Assert.Equal("switch_red", Clip("switch"));
-		Assert.True(Find("door").activeSelf);
-		Assert.Equal(0, PlayerPrefs.GetInt("switch"));
-	}
-
-	[Fact]
-	public void WalkingOffTheSwitchReleasesIt()
-	{
-		Started(1);
-		Walk("ghost", -8, 0);
-		Play("1 Space");
-		Play("12 Space Horizontal_P1=1");
-		Assert.Equal("switch_red", Clip("switch"));
-		Assert.True(Find("door").activeSelf);
-		Assert.Equal(0, PlayerPrefs.GetInt("switch"));
+		foreach(string release in new[] { "1", "12 Space Horizontal_P1=1" })
+		{
+			Play("1 Space");
+			Play(release);
+			Assert.Equal("switch_red", Clip("switch"));
+			Assert.True(Find("door").activeSelf);
+			Assert.Equal(0, PlayerPrefs.GetInt("switch"));
+		}
 	}
 
 	[Fact]
