@@ -77,8 +77,26 @@ public static class Program
 			title_2.skin = title.skin;
 			return;
 		}
+		// The goal updates before GameController, so the health a delivery adds is capped in the same
+		// frame.
+		GameObject stone = Add("goal", 0, -4);
+		stone.AddComponent<Collider2D>();
+		Goal goal = stone.AddComponent<Goal>();
+		goal.max = scene;
+		goal.skin = new GUISkin();
+		goal.tombstone = stone.AddComponent<SpriteRenderer>();
+		// Each max m owns m+1 states in a row, from empty to full.
+		goal.tombstone_states = new Sprite[20];
+		for(int m = 1, i = 0; m <= 5; m++)
+		{
+			for(int n = 0; n <= m; n++, i++)
+			{
+				goal.tombstone_states[i] = Blank("tombstone " + n + "/" + m);
+			}
+		}
+
 		GameController gc = Add("GameController", 0, 0).AddComponent<GameController>();
-		gc.skin = new GUISkin();
+		gc.skin = goal.skin;
 		gc.buttons_bg = new Texture2D();
 		gc.buttons_back = Add("buttons_back", 0, 2);
 		gc.buttons_back.SetActive(false);
@@ -90,22 +108,6 @@ public static class Program
 		}
 		gc.anims_door = Add("exit_door", 0, -6).AddComponent<Animator>();
 		gc.buttons_amount = 4;
-
-		GameObject stone = Add("goal", 0, -4);
-		stone.AddComponent<Collider2D>();
-		Goal goal = stone.AddComponent<Goal>();
-		goal.max = scene;
-		goal.skin = gc.skin;
-		goal.tombstone = stone.AddComponent<SpriteRenderer>();
-		// Each max m owns m+1 states in a row, from empty to full.
-		goal.tombstone_states = new Sprite[20];
-		for(int m = 1, i = 0; m <= 5; m++)
-		{
-			for(int n = 0; n <= m; n++, i++)
-			{
-				goal.tombstone_states[i] = Blank("tombstone " + n + "/" + m);
-			}
-		}
 
 		Player("ghost", -4, "P1");
 		Player("monk", 0, "P2");

@@ -199,7 +199,6 @@ public class Jobs
 		Play("1 Space");
 		Assert.Contains("Collected: 0 / 2", Engine.labels);
 		Deliver(1);
-		Play("1");
 		Assert.Contains("100 / 100", Engine.labels);
 	}
 
@@ -226,7 +225,7 @@ public class Jobs
 		Started(1, 60);
 		Deliver(1);
 		Play("1");
-		string hp = Engine.labels[0];
+		string hp = Engine.labels.First(l => l.EndsWith(" / 100"));
 		Assert.Contains("10 seconds left!", Engine.labels);
 		Assert.True(Find("buttons_back").activeSelf);
 		Play("300 Horizontal_P2=1");
