@@ -88,7 +88,7 @@ namespace UnityEngine
 				Send(b, "OnGUI");
 			}
 			objects.RemoveAll(doomed.Contains);
-			routines.RemoveAll(r => !objects.Contains(r.owner.gameObject));
+			routines.RemoveAll(r => doomed.Contains(r.owner.gameObject));
 			doomed.Clear();
 			Input.before = new HashSet<KeyCode>(Input.held);
 			frame++;
