@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Program;
 
 /// <summary>
 /// Plays the scenes the start builds through the stand-in's frames (50 a second, speed 5 moves 0.1
@@ -9,11 +10,6 @@ using Xunit;
 /// </summary>
 public class Jobs
 {
-	static void Play(string line)
-	{
-		Program.Play(line);
-	}
-
 	static void Load(int scene, int hp = 100)
 	{
 		PlayerPrefs.SetInt("ghost_hp", hp);
