@@ -174,7 +174,7 @@ public class GameController : MonoBehaviour {
 		if(hp_current <= 0)
 		{
 			gameover = true;
-			StopCoroutine("Countdown");
+			StopCoroutine("HPCountdown");
 			PlayerPrefs.SetInt("gameover", 1);
 		}
 

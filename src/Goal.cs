@@ -49,7 +49,7 @@ public class Goal : MonoBehaviour {
 	{
 
 		// Delivery needs both that the monk arrived carrying an orb and a button press afterwards.
-		if(orb&&(Input.GetKeyDown(KeyCode.Space)||Input.GetKeyDown(KeyCode.Joystick1Button0)||
+		if(orb&&(Input.GetKeyDown(KeyCode.Space)||Input.GetKeyDown(KeyCode.Joystick2Button0)||
 		        Input.GetKeyDown(KeyCode.Joystick2Button1)||Input.GetKeyDown(KeyCode.Joystick2Button2)||
 		         Input.GetKeyDown(KeyCode.Joystick2Button3)))
 		{
@@ -148,10 +148,18 @@ public class Goal : MonoBehaviour {
 		}
 	}
 
+	void OnTriggerExit2D(Collider2D c)
+	{
+		if(c.CompareTag("P2"))
+		{
+			orb = false;
+		}
+	}
+
 	void OnGUI()
 	{
 		GUI.skin = skin;
-		if(PlayerPrefs.GetInt("gameover") == 0 | PlayerPrefs.GetInt("ritual") == 0)
+		if(PlayerPrefs.GetInt("gameover") == 0 && PlayerPrefs.GetInt("ritual") == 0)
 		{
 			GUI.Label(new Rect(Screen.width-400, Screen.height-100, 250, 100),"Collected: "+collected+" / "+max);
 

@@ -180,7 +180,12 @@ public class Jobs
 	public void DeliveringAnOrbFillsTheStoneAndRestoresHealth()
 	{
 		Started(2, 50);
-		Deliver(1);
+		Walk("monk", 3, 4);
+		Play("1 Space");
+		Walk("monk", 0, -4);
+		Play("1 Joystick1Button0");
+		Assert.Contains("Collected: 0 / 2", Engine.labels);
+		Play("1 Joystick2Button0");
 		Assert.Contains("Collected: 1 / 2", Engine.labels);
 		Assert.Contains("72 / 100", Engine.labels);
 		Assert.Equal("tombstone 1/2", Sprite("goal"));

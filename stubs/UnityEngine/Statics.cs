@@ -25,6 +25,7 @@ namespace UnityEngine
 		Joystick1Button1,
 		Joystick1Button2,
 		Joystick1Button3,
+		Joystick2Button0,
 		Joystick2Button1,
 		Joystick2Button2,
 		Joystick2Button3
