@@ -59,14 +59,14 @@ public class Jobs
 	}
 
 	/// <summary>
-	/// The monk fetches orb i and presses Space at the goal.
+	/// The monk fetches orb i and presses key (Space by default) at the goal.
 	/// </summary>
-	static void Deliver(int i)
+	static void Deliver(int i, string key = "Space")
 	{
 		Walk("monk", 3 * i, 4);
 		Play("1 Space");
 		Walk("monk", 0, -4);
-		Play("1 Space");
+		Play("1 " + key);
 	}
 
 	[Fact]
@@ -180,10 +180,7 @@ public class Jobs
 	public void DeliveringAnOrbFillsTheStoneAndRestoresHealth()
 	{
 		Started(2, 50);
-		Walk("monk", 3, 4);
-		Play("1 Space");
-		Walk("monk", 0, -4);
-		Play("1 Joystick1Button0");
+		Deliver(1, "Joystick1Button0");
 		Assert.Contains("Collected: 0 / 2", Engine.labels);
 		Play("1 Joystick2Button0");
 		Assert.Contains("Collected: 1 / 2", Engine.labels);
