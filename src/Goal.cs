@@ -13,35 +13,35 @@ public class Goal : MonoBehaviour {
 	public SpriteRenderer tombstone;
 	public Sprite[] tombstone_states;
 	public bool stone_full;
-	private int max2;
+	private int max_start;
 
 	public GUISkin skin;
 
 	void Start () 
 	{
-		// max2 selects which run of tombstone_states is used: each max value n owns n+1
+		// max_start selects which run of tombstone_states is used: each max value n owns n+1
 		// consecutive sprites, starting empty.
-		max2 = GetComponent<Goal>().max;
+		max_start = GetComponent<Goal>().max;
 
 		// Values of max outside 1 to 5 leave the sprite unchanged and stone_full never becomes
 		// true.
-		if(max2==1)
+		if(max_start==1)
 		{
 			tombstone.sprite = tombstone_states[0];
-		}else if(max2==2)
+		}else if(max_start==2)
 		{
 			tombstone.sprite= tombstone_states[2];
-		}else if(max2==3)
+		}else if(max_start==3)
 		{
 			tombstone.sprite= tombstone_states[5];
-		}else if(max2==4)
+		}else if(max_start==4)
 		{
 			tombstone.sprite= tombstone_states[9];
-		}else if(max2==5)
+		}else if(max_start==5)
 		{
 			tombstone.sprite= tombstone_states[14];
 		}
-		Debug.Log(max2);
+		Debug.Log(max_start);
 
 	}
 	
@@ -58,7 +58,7 @@ public class Goal : MonoBehaviour {
 			// Each delivered orb restores hp_plus health; GameController clamps it to hp_max.
 			gc.GetComponent<GameController>().hp_current+=gc.GetComponent<GameController>().hp_plus;
 
-			switch(max2)
+			switch(max_start)
 			{
 			case 1:
 				tombstone.sprite = tombstone_states[1];
