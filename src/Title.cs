@@ -21,7 +21,7 @@ public class Title : MonoBehaviour
 	private string text5;
 	public GUISkin skin2;
 	private bool play;
-	private float text_speed_double = 0.1f;
+	private float text_speed_fast = 0.1f;
 	private float text_speed_normal = 0.05f;
 
 	
@@ -30,7 +30,7 @@ public class Title : MonoBehaviour
 		// Resets carried-over health so every run from the title starts full.
 		PlayerPrefs.SetInt("ghost_hp", 100);
 		// Holding a key types eight times faster, e.g. 0.05 s per character becomes 0.00625 s.
-		text_speed_double = text_speed/8.0f;
+		text_speed_fast = text_speed/8.0f;
 		text_speed_normal = text_speed;
 	}
 
@@ -121,7 +121,7 @@ public class Title : MonoBehaviour
 		// Reading text_speed each wait lets the speed-up take effect mid-line.
 		if(go && Input.anyKey)
 		{
-			text_speed = text_speed_double;
+			text_speed = text_speed_fast;
 		}else
 		{
 			text_speed = text_speed_normal;
